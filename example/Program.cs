@@ -51,6 +51,7 @@ public static class Program {
 		case "move": Find(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;
 		case "trigger": Find(w[1]).SendMessage("OnTriggerEnter", Find(w[2]).collider); break;
 		case "untrigger": Find(w[1]).SendMessage("OnTriggerExit", Find(w[2]).collider); break;
+		case "collide": Find(w[1]).SendMessage("OnCollisionEnter", new Collision { gameObject = Find(w[2]) }); break;
 		case "wait":
 			for (int i = 1; i < Math.Round(Number(w[1]) / Engine.frameTime); i++) Frame();
 			break;
@@ -167,6 +168,7 @@ public static class Program {
 		GameObject player = Box("Player", 0, 0, 0, 2);
 		player.AddComponent<Rigidbody>().mass = 1000;
 		CarController car = player.AddComponent<CarController>();
+		car.controlls = game;
 		car.wheels = car.tyre = new[] { "WheelFL -1 1.5", "WheelFR 1 1.5", "WheelRL -1 -1.5", "WheelRR 1 -1.5" }.Select(wheel => {
 			string[] w = wheel.Split(' ');
 			GameObject o = Make(w[0], player, Number(w[1]), 0, Number(w[2]));

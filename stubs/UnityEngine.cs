@@ -237,6 +237,10 @@ public class Rigidbody : Component {
 	public float mass = 1;
 }
 
+public class Collision {
+	public GameObject gameObject;
+}
+
 public static class Physics {
 	// The nearest active collider the ray crosses.
 	public static bool Raycast (Ray ray, out RaycastHit hitInfo) {

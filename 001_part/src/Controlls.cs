@@ -173,6 +173,7 @@ void Start () {
 	}
 
 public void NotificationEnabler () {
+		StartCoroutine(showNotification(helpDialog1));
 	}
 	
 	// Update is called once per frame
@@ -282,7 +283,7 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 						// while the unloading animation plays.
 						GameManager.Instance.winG=true;
 							Debug.Log("************"+GameManager.Instance.winG);
-(PlayerObj.GetComponent("Car") as MonoBehaviour).enabled=false;
+(PlayerObj.GetComponent("CarController") as MonoBehaviour).enabled=false;
 						GameObject.Find("FinishPoint").SetActive(false);
 						MainCamera.SetActive(false);
 						MapCam.SetActive(false);
@@ -422,7 +423,7 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 		GameManager.Instance.currentLevel += 1;
 		
 		//To set the level for the auto player prefs
-		int levelTracker = PlayerPrefs.GetInt("trackcounter");
+		int levelTracker = PlayerPrefs.GetInt("trackcounter",1);
 		// The saved progress never goes past 10 and moves up by at most one per win. It moves only
 		// when the new level is beyond it.
 		if ((levelTracker < 10) && (GameManager.Instance.currentLevel > levelTracker))
@@ -513,7 +514,7 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 			iTween.MoveTo(GameObject.Find("RestartBtn"),iTween.Hash("position",new Vector3(7,GameObject.Find("RestartBtn").transform.position.y,GameObject.Find("RestartBtn").transform.position.z),"easeType", iTween.EaseType.linear, "time", 2.5f,"islocal", true));
 			iTween.MoveTo(GameObject.Find("MainMenuBtn"),iTween.Hash("position",new Vector3(-7,GameObject.Find("MainMenuBtn").transform.position.y,GameObject.Find("MainMenuBtn").transform.position.z),"easeType", iTween.EaseType.linear, "time", 2.5f,"islocal", true));
 			iTween.MoveTo(GameObject.Find("NextButton"),iTween.Hash("position",new Vector3(7,GameObject.Find("NextButton").transform.position.y,GameObject.Find("NextButton").transform.position.z),"easeType", iTween.EaseType.linear, "time", 2.5f,"islocal", true));
-			(PlayerObj.GetComponent("WheelRotate") as MonoBehaviour).enabled = false;
+			(PlayerObj.GetComponent("CarController") as MonoBehaviour).enabled = false;
 			yield return new WaitForSeconds(2.0f);
 			// The scene reloads with currentLevel already advanced by gameWin, so the next level
 			// is the one set up.
@@ -542,7 +543,8 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 	}
 
   /// <summary>
-  /// Gameplay is held paused for the 2 s the notification shows and the 1 s after it slides away.
+  /// Gameplay is held paused for the 2 s the notification shows and the 1 s after it slides away;
+  /// then the truck starts.
   /// </summary>
   public IEnumerator showNotification (GameObject gameObj) {
 	GameManager.Instance.pauseStatus = true;
@@ -551,6 +553,7 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 	animateDialog(gameObj, new Vector3(-8,0,6));
 	yield return new WaitForSeconds(1.0f);
 	GameManager.Instance.pauseStatus = false;
+	PlayerObj.GetComponent<CarController>().isGameStarted(true);
 	} 
 
 

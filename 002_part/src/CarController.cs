@@ -55,6 +55,8 @@ public class CarController
 	
 	public GameObject gear_base;
 
+	public Controlls controlls;
+
 	Camera hcamera;
 	
 	bool front;
@@ -375,11 +377,12 @@ public class CarController
 				
 			}
 			
-			// Gas wins over brake; brake force is mass * 0.09, e.g. 1000 kg gives 90 torque.
-			if(apply_gas)
+			// Gas wins over brake; brake force is mass * 0.09, e.g. 1000 kg gives 90 torque. The
+			// on-screen Accel and Reverse buttons give gas in their own direction while held.
+			if(apply_gas || controlls.isAccelEnabled)
 			{
 				gas.transform.localRotation = Quaternion.Euler(65f,180f,0f);
-				if(isForwardGear)
+				if(controlls.isAccelEnabled ? controlls.isDriveEnabled : isForwardGear)
 				{
 					this.power = 0.6f;
 				}
@@ -388,7 +391,7 @@ public class CarController
 					this.power = -0.6f;
 				}
 			}
-			else if(apply_brakes)
+			else if(apply_brakes || controlls.isBreakEnabled)
 			{
 				breakpad.transform.localRotation = Quaternion.Euler(65f,180f,0f);
 				this.rigidbody.centerOfMass = this.Center_of_Mass_Break;
@@ -397,6 +400,8 @@ public class CarController
 			
 			// Final torque is ±0.6 * enginePower, e.g. 0.6 * 65 = 39 in forward gear.
 			this.power = this.power * this.enginePower*1.0f;
+			// The held left or right button turns the front wheels fully, and none centres them.
+			this.steer = GameManager.Instance.left ? -this.maxSteer : GameManager.Instance.right ? this.maxSteer : 0f;
 			// PlayerPrefs "steering" 0 uses the steer field; any other value steers by device
 			// tilt, up to ±20 degrees at 1 g.
 			if(PlayerPrefs.GetInt("steering")==0)
@@ -485,6 +490,17 @@ public class CarController
 		
 		this.GetCollider(2).motorTorque = 0f;
 		this.GetCollider(3).motorTorque=0f;
+	}
+
+	// A hit on a building, while collisions are enabled, ends the game.
+	private void OnCollisionEnter(Collision collision)
+	{
+		if(this.isCollisionEnable && collision.gameObject.name.Contains("Building"))
+		{
+			GameManager.Instance.hitBuilding = true;
+			this.isCollisionEnable = false;
+			this.timeToCollide = Time.timeSinceLevelLoad;
+		}
 	}
 
 	private void SetGameOverWithCrash(bool val)

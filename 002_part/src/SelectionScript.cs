@@ -21,9 +21,9 @@ public class SelectionScript : MonoBehaviour {
 		levelpre[i-1]=GameObject.Find("LevelPre"+i);
 		
 	levelpre[i-1].SetActive(false);
-		// Tracks numbered above "trackcounter" get a lock sprite; with no saved value all ten are
-		// locked.
-		if(i>PlayerPrefs.GetInt("trackcounter",0))
+		// Tracks numbered above "trackcounter" get a lock sprite; with no saved value track 1 is
+		// open.
+		if(i>PlayerPrefs.GetInt("trackcounter",1))
 			{
 
 
@@ -57,7 +57,7 @@ public class SelectionScript : MonoBehaviour {
 		public void SelectTrack(int trackNum)
 		{
 				Debug.Log("Selected Track ="+trackNum);
-		if(trackNum<=PlayerPrefs.GetInt("trackcounter",0))
+		if(trackNum<=PlayerPrefs.GetInt("trackcounter",1))
 			{
 			if(Loadinglevel==false)
 					{
