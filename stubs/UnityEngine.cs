@@ -102,7 +102,7 @@ public class Transform : Component {
 	public Quaternion rotation = Quaternion.identity;
 
 	public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
-	public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+	public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 	public Vector3 position {
 		get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
 		set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
@@ -201,7 +201,6 @@ public struct Quaternion {
 
 public static class Mathf {
 	public static int Abs (int value) { return Math.Abs(value); }
-	public static float Abs (float f) { return Math.Abs(f); }
 }
 
 public struct Ray {
@@ -384,7 +383,7 @@ public class HideInInspector : Attribute { }
 public static class Engine {
 	public const float frameTime = 0.02f;
 	public static List<GameObject> objects = new List<GameObject>();
-	public static Action<int> buildScene;
+	static Action<int> buildScene;
 	public static bool quit;
 	internal static List<Object> destroyQueue = new List<Object>();
 	internal static int pendingLevel = -1;
