@@ -45,6 +45,9 @@ public class JobTests {
 		return string.Join(" ", Regex.Matches(shown, pattern).Select(m => m.Groups[1].Value));
 	}
 
+	// Each track's children: 1 where it carries a lock.
+	static string Locks () { return string.Concat(Enumerable.Range(1, 10).Select(i => Obj("Track" + i).transform.childCount)); }
+
 	static string Scenes (string shown) { return Found(shown, @"scene (\d+) loaded"); }
 
 	static void AssertGameOver () {
@@ -135,9 +138,9 @@ public class JobTests {
 	[Fact]
 	public void TracksAboveTheSavedProgressAreLocked () {
 		Play("tap RaceBtnUp", "tap ModeSelect 1", "tap PlayBtn");
-		Assert.Equal("0111111111", string.Concat(Enumerable.Range(1, 10).Select(i => Obj("Track" + i).transform.childCount)));
+		Assert.Equal("0111111111", Locks());
 		Play("pref trackcounter 3", "tap RaceBtnUp", "tap ModeSelect 1", "tap PlayBtn");
-		Assert.Equal("0001111111", string.Concat(Enumerable.Range(1, 10).Select(i => Obj("Track" + i).transform.childCount)));
+		Assert.Equal("0001111111", Locks());
 	}
 
 	[Fact]
