@@ -42,6 +42,7 @@ public static class Program {
 			Input.touches = new[] { new Touch { position = new Vector2(at.x, at.y), phase = TouchPhase.Began } };
 			break;
 		case "release":
+			if (w.Length > 1) Input.mousePosition = Find(w[1]).transform.position - Find("hcamera").transform.position;
 			Input.mouseHeld = false;
 			Input.mouseUp = true;
 			if (Input.touchCount > 0) Input.touches[0].phase = TouchPhase.Ended;

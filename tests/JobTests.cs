@@ -161,18 +161,21 @@ public class JobTests {
 	public void TruckDrivesWithPedalsButtonsAndSteering () {
 		string shown = Drive("wait 4", "press Gas", "wait 0.5", "show WheelRL", "press Gearlevel", "show WheelRL", "press Break", "show WheelRL", "release",
 			"tap AccelDown", "show WheelRL", "tap AccelUp", "tap ReverseDown", "show WheelRL", "tap ReverseUp", "tap BreakDown", "show WheelRL", "tap BreakUp",
-			"show WheelRL", "tap left", "show WheelFL", "tap leftup", "tap right", "show WheelFL", "tap rightup", "show WheelFL");
-		Assert.Equal("39 -39 0 39 -39 0 0 0 0 0", Found(shown, @"motorTorque=(\S+)"));
-		Assert.Equal("0 0 90 0 0 90 0 0 0 0", Found(shown, @"brakeTorque=(\S+)"));
-		Assert.Equal("0 0 0 0 0 0 0 -30 30 0", Found(shown, @"steerAngle=(\S+)"));
+			"show WheelRL", "tap left", "show WheelFL", "tap leftup", "tap right", "show WheelFL", "tap rightup", "show WheelFL",
+			"press Gas", "release Gearlevel", "show WheelRL");
+		Assert.Equal("39 -39 0 39 -39 0 0 0 0 0 0", Found(shown, @"motorTorque=(\S+)"));
+		Assert.Equal("0 0 90 0 0 90 0 0 0 0 0", Found(shown, @"brakeTorque=(\S+)"));
+		Assert.Equal("0 0 0 0 0 0 0 -30 30 0 0", Found(shown, @"steerAngle=(\S+)"));
 	}
 
 	[Fact]
 	public void TouchesTiltAndFourWheelDriveDriveTheTruck () {
-		Play(new[] { "platform Android", "pref steering 1", "pref fourwheeldrive 1" }.Concat(Track(2, 2)).Concat(new[] { "wait 4", "tilt 0.5", "press Gas", "wait 0.5" }).ToArray());
-		Assert.Equal(39, Wheel("WheelRL").motorTorque);
-		Assert.Equal(39, Wheel("WheelFL").motorTorque);
-		Assert.Equal(10, Wheel("WheelFL").steerAngle);
+		string shown = Play(new[] { "platform Android", "pref steering 1", "pref fourwheeldrive 1" }.Concat(Track(2, 2))
+			.Concat(new[] { "wait 4", "tilt 0.5", "press Gas", "wait 0.5", "show WheelRL", "show WheelFL", "press Break" }).ToArray());
+		Assert.Equal("39 39", Found(shown, @"motorTorque=(\S+)"));
+		Assert.Equal("0 10", Found(shown, @"steerAngle=(\S+)"));
+		Assert.Equal(0, Wheel("WheelFL").motorTorque);
+		Assert.Equal(90, Wheel("WheelFL").brakeTorque);
 	}
 
 	[Fact]

@@ -105,8 +105,6 @@ void Start () {
 		isBreakEnabled = false;
 		isDriveEnabled = true;
 		AudioListener.pause = false;
-		GameManager.Instance.currentCamera = 0;
-		SetCurrentCamera();
 		
 
 				//Get Objects
@@ -165,6 +163,9 @@ void Start () {
 		GameManager.Instance.gameoverStatus = false;
 		GameManager.Instance.startTimer = true;
 		initialTime  = Time.timeSinceLevelLoad;
+		// Selected after the pause and game over statuses are reset, which would skip it.
+		GameManager.Instance.currentCamera = 0;
+		SetCurrentCamera();
 
 
 
@@ -478,7 +479,7 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 			AudioListener.pause = false;
 			// The dialog slides back to x -8, then resetFinalDialog re-enables the elements that
 			// showDialog hid.
-			iTween.MoveTo(dialogBox,iTween.Hash("position",new Vector3(-8,dialogBox.transform.position.y,dialogBox.transform.position.z),"easeType","islocal", true, iTween.EaseType.easeOutBounce, "time", 0.5f,"onComplete","resetFinalDialog","oncompletetarget",gameObject));
+			iTween.MoveTo(dialogBox,iTween.Hash("position",new Vector3(-8,dialogBox.transform.position.y,dialogBox.transform.position.z),"easeType", iTween.EaseType.easeOutBounce, "islocal", true, "time", 0.5f,"onComplete","resetFinalDialog","oncompletetarget",gameObject));
 			Destroy(GameObject.Find("ResettingObject").GetComponent("FinalSceneAds"));	
 		}
 	}
@@ -496,8 +497,9 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 	
 	public void replayBtn ()
 	{
-		// This undoes the increment from gameWin so the same level is replayed.
-		if(gameStatus == "win")
+		// This undoes the increment from gameWin so the same level is replayed, only when it
+		// reloads.
+		if(gameStatus == "win" && !GameManager.Instance.rateUsTrue)
 		GameManager.Instance.currentLevel -= 1;
 		if(!GameManager.Instance.rateUsTrue)	{
 			Time.timeScale = 1;

@@ -219,6 +219,7 @@ public class CarController
 					{
 						apply_gas = true;
 						apply_brakes = false;
+						touchDown = true;
 					}
 					
 					if(Input.GetMouseButtonDown(0))
@@ -245,9 +246,10 @@ public class CarController
 						}
 					}
 					
-					if(Input.GetMouseButtonUp(0) && Physics.Raycast(ray,out hit)){
+					// A release ends a held pedal wherever the pointer has been dragged to.
+					if(Input.GetMouseButtonUp(0)){
 						
-						if(hit.collider.gameObject.name == "Gas" || hit.collider.gameObject.name == "Break")
+						if(apply_gas || apply_brakes)
 						{
 							power = 0.0f;
 							brake = 0.0f;
@@ -257,8 +259,7 @@ public class CarController
 					}
 				}
 				
-				// touchDown was set false above and is not set in this branch, so on desktop pitch
-				// only ever falls.
+				// touchDown is set above while the mouse is held on Gas, so pitch rises with revs.
 				if(touchDown)
 				{
 					if(carIdle_audio.pitch <= 1.4f)
@@ -414,8 +415,8 @@ public class CarController
 				this.GetCollider(1).steerAngle = Input.acceleration.x*20f;
 			}
 			
-			// While braking, rear motor torque is cut so the wheels are not driven against their
-			// own brakes.
+			// While braking, motor torque is cut so the wheels are not driven against their own
+			// brakes.
 			if ((double)this.brake > 0.0)
 			{
 				this.GetCollider(0).brakeTorque = this.brake;
@@ -424,6 +425,8 @@ public class CarController
 				this.GetCollider(3).brakeTorque = this.brake;
 				this.GetCollider(2).motorTorque =0f;
 				this.GetCollider(3).motorTorque=0f;
+				this.GetCollider(0).motorTorque = 0f;
+				this.GetCollider(1).motorTorque = 0f;
 			}
 			else
 			{
@@ -433,8 +436,7 @@ public class CarController
 				this.GetCollider(3).brakeTorque = 0f;
 				this.GetCollider(2).motorTorque = this.power;
 				this.GetCollider(3).motorTorque = this.power;
-				// Four-wheel drive also powers the front pair; the brake branch does not clear
-				// front motor torque.
+				// Four-wheel drive also powers the front pair.
 				if(isFourWheelDrive)
 				{
 					this.GetCollider(0).motorTorque = this.power;
@@ -490,6 +492,8 @@ public class CarController
 		
 		this.GetCollider(2).motorTorque = 0f;
 		this.GetCollider(3).motorTorque=0f;
+		this.GetCollider(0).motorTorque = 0f;
+		this.GetCollider(1).motorTorque = 0f;
 	}
 
 	// A hit on a building, while collisions are enabled, ends the game.
