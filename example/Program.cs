@@ -35,14 +35,13 @@ public static class Program {
 				o.SendMessage(w[1], w.Length > 2 ? (object)int.Parse(w[2]) : null);
 			break;
 		case "press":
-			GameObject hud = Find("hcamera");
-			Vector3 at = Find(w[1]).transform.position - (hud == null ? Vector3.zero : hud.transform.position);
+			Vector3 at = Pointer(w[1]);
 			Input.mousePosition = at;
 			Input.mouseHeld = Input.mouseDown = true;
 			Input.touches = new[] { new Touch { position = new Vector2(at.x, at.y), phase = TouchPhase.Began } };
 			break;
 		case "release":
-			if (w.Length > 1) Input.mousePosition = Find(w[1]).transform.position - Find("hcamera").transform.position;
+			if (w.Length > 1) Input.mousePosition = Pointer(w[1]);
 			Input.mouseHeld = false;
 			Input.mouseUp = true;
 			if (Input.touchCount > 0) Input.touches[0].phase = TouchPhase.Ended;
@@ -68,6 +67,12 @@ public static class Program {
 		Input.key = KeyCode.None;
 		if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Ended) Input.touches = new Touch[0];
 		else if (Input.touchCount > 0) Input.touches[0].phase = TouchPhase.Stationary;
+	}
+
+	// The pointer's screen position over the object, as the HUD camera sees it.
+	static Vector3 Pointer (string name) {
+		GameObject hud = Find("hcamera");
+		return Find(name).transform.position - (hud == null ? Vector3.zero : hud.transform.position);
 	}
 
 	static float Number (string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
