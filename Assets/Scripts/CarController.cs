@@ -162,13 +162,13 @@ public class CarController
 	/// <summary>
 	/// Shows or hides the pedal and gear controls together with the driving state.
 	/// </summary>
-	public void isGameStarted(bool str)
+	public void isGameStarted(bool started)
 	{
-		isGameStart = str;
-		gas.SetActive(str);
-		breakpad.SetActive(str);
-		gear.SetActive(str);
-		gear_base.SetActive(str);
+		isGameStart = started;
+		gas.SetActive(started);
+		breakpad.SetActive(started);
+		gear.SetActive(started);
+		gear_base.SetActive(started);
 	}
 	
 	private  void Update()

@@ -21,14 +21,14 @@ GameObject nextLevelBtn;
 GameObject resumeBtnObj;
 GameObject gameStop;
 GameObject frontWheel;
-GameObject rareWheel;
+GameObject rearWheel;
 GameObject helpDialog1;
 GameObject helpScreen;
 GameObject level;
 GameObject Car1onTrailer;
 GameObject Car2onTrailer;
 GameObject timerObject;
-GameObject ManaulControlls;
+GameObject ManualControls;
 public GameObject	parentObject;
 public GameObject[] LevelsArry;
 bool 				speedZero;
@@ -53,7 +53,7 @@ int isFirstTime;
 float childs;
 bool cameraFirst;
 bool first;
-bool pic;
+bool pickedUp;
 public GameObject[] 	LevelCars;
 public GameObject[] 	AniCars;
 GameObject 	finishPoint;
@@ -78,7 +78,7 @@ void Start () {
 		speedZero = false;
 		gameNext = false;
 		first=true;
-		pic=false;
+		pickedUp=false;
 		GameManager.Instance.hitBuilding = false;
 		GameManager.Instance.checkLoad = false;
 
@@ -115,8 +115,8 @@ void Start () {
 		winText = 		GameObject.Find("WinText");
 		pauseText = 	GameObject.Find("PauseText");
 		frontWheel = 	GameObject.Find("WheelFR");
-		ManaulControlls = GameObject.Find("Manual");
-		rareWheel = 	GameObject.Find("WheelRR");
+		ManualControls = GameObject.Find("Manual");
+		rearWheel = 	GameObject.Find("WheelRR");
 		helpDialog1 = 	GameObject.Find("HelpDialog1");
 		nextLevelBtn = 	GameObject.Find("NextButton");
 		helpScreen = 	GameObject.Find("HelpScreen");
@@ -146,7 +146,7 @@ void Start () {
 		GameManager.Instance.pauseStatus = true;
 		GameManager.Instance.gameoverStatus = false;
 		GameManager.Instance.startTimer = false;
-		GameManager.Instance.isTheifCaught = false;
+		GameManager.Instance.isThiefCaught = false;
 				
 		if(!GameManager.Instance.helpEnable) {
 			initialTime  = Time.timeSinceLevelLoad;
@@ -212,7 +212,7 @@ public void NotificationEnabler () {
 			gameOver();
 		}
 
-		// LevelProgress is started every frame; the first and pic flags keep the pickup and finish
+		// LevelProgress is started every frame; the first and pickedUp flags keep the pickup and finish
 		// branches from running again.
 		if(!GameManager.Instance.FreeModeActive)
 			StartCoroutine(LevelProgress());
@@ -220,13 +220,13 @@ public void NotificationEnabler () {
 	
 public IEnumerator LevelProgress(){
 		Vector3 frontWheel=new Vector3(this.frontWheel.transform.position.x,this.frontWheel.transform.position.y,this.frontWheel.transform.position.z);
-		    Vector3 rareWheel=new Vector3(this.rareWheel.transform.position.x,this.rareWheel.transform.position.y,this.rareWheel.transform.position.z);
+		    Vector3 rearWheel=new Vector3(this.rearWheel.transform.position.x,this.rearWheel.transform.position.y,this.rearWheel.transform.position.z);
 		if(GameManager.Instance.countingStatus == true){
 			if(first){
 				// The truck counts as stopped in the zone only when both the front and rear wheel
 				// positions are inside the StopPoint bounds.
 				if(GameObject.Find("StopPoint").collider.bounds.Contains(frontWheel)){
-					if(GameObject.Find("StopPoint").collider.bounds.Contains(rareWheel)){
+					if(GameObject.Find("StopPoint").collider.bounds.Contains(rearWheel)){
 						
 						GameoverBar.SetActive(true);
 						// GameObject.Find skips inactive objects, so StopPoint cannot be found
@@ -267,7 +267,7 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 						speedZero=false;
 						
 						
-						pic=true;
+						pickedUp=true;
 						// This uses the reference cached in enableLevels, because FinishPoint is
 						// inactive and Find would not return it.
 						finishPoint.SetActive(true);
@@ -275,11 +275,11 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 
 	}
 }
-			}else if(pic){
+			}else if(pickedUp){
 				if(GameManager.Instance.winG==false){
 				if(GameObject.Find("FinishPoint").collider.bounds.Contains(frontWheel)){
-					if(GameObject.Find("FinishPoint").collider.bounds.Contains(rareWheel)){
-						ManaulControlls.SetActive(false);
+					if(GameObject.Find("FinishPoint").collider.bounds.Contains(rearWheel)){
+						ManualControls.SetActive(false);
 						// This is set before the wait, so later coroutines skip the finish branch
 						// while the unloading animation plays.
 						GameManager.Instance.winG=true;
@@ -300,7 +300,7 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 						camera2d.SetActive(true);
 						MainCamera.SetActive(true);
 						speedZero=true;
-						pic=false;
+						pickedUp=false;
 						gameWin();
 
 
@@ -399,7 +399,7 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 	//Game Over function
 	public void gameOver (){ 
 			GameManager.Instance.overG = true;
-			GameManager.Instance.isTheifCaught = false;
+			GameManager.Instance.isThiefCaught = false;
 			GameManager.Instance.startTimer = false;
 			GameManager.Instance.gameoverStatus = true;
 			GameManager.Instance.countingStatus = false;

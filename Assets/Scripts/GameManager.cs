@@ -9,7 +9,7 @@ public class GameManager : MonoBehaviour {
 	static GameManager instance;
 
 	public bool hitBuilding, checkLoad, pauseG, winG, overG, helpEnable, countingStatus, pauseStatus, gameoverStatus;
-	public bool startTimer, isTheifCaught, FreeModeActive, rateUsTrue, nextlevel, isGameActive, left, right;
+	public bool startTimer, isThiefCaught, FreeModeActive, rateUsTrue, nextlevel, isGameActive, left, right;
 	public int selectedMode, currentLevel, currentCamera, carColorNumber, timerTime;
 	public float speed;
 	public string str_rateUs;

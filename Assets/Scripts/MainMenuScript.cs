@@ -25,8 +25,8 @@ public class MainMenuScript : MonoBehaviour {
 		RateUs.SetActive(false);
 
 		// Counter grows on every main menu visit; the rating dialog opens on every third one.
-		int x =PlayerPrefs.GetInt("rating_dialog",0)+1;
-		PlayerPrefs.SetInt("rating_dialog",x);
+		int visits =PlayerPrefs.GetInt("rating_dialog",0)+1;
+		PlayerPrefs.SetInt("rating_dialog",visits);
 		if(PlayerPrefs.GetInt("rating_dialog",0)%3==0)
 		{		
 			RateUs.SetActive(true);
