@@ -81,7 +81,6 @@ public class Component : Object {
 	public Collider collider { get { return gameObject.collider; } }
 	public Renderer renderer { get { return gameObject.renderer; } }
 	public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T>(); }
-	public Component GetComponent (string type) { return gameObject.GetComponent(type); }
 }
 
 public class Behaviour : Component {

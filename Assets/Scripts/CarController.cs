@@ -3,9 +3,7 @@ using UnityEngine;
 /// Player truck: reads on-screen pedal and gear input, then drives four WheelColliders, indices 0-1
 /// front and 2-3 rear.
 /// </summary>
-public class CarController
-	:
-		MonoBehaviour
+public class CarController : MonoBehaviour
 {
 	public Transform[] frontwheels;
 
@@ -23,9 +21,9 @@ public class CarController
 
 	public  float enginePower = 30f;
 
-	public Vector3 Center_of_Mass = default(Vector3);
+	public Vector3 Center_of_Mass;
 
-	public Vector3 Center_of_Mass_Break = default(Vector3);
+	public Vector3 Center_of_Mass_Break;
 
 	public  float maxSteer = 30f;
 
@@ -89,7 +87,7 @@ public class CarController
 	
 	bool isMouseUp;
 	
-	int platform;
+	RuntimePlatform platform;
 
 	RaycastHit hitt;
 	
@@ -114,10 +112,10 @@ public class CarController
 		
 		apply_brakes = false;
 		
-		platform = (int)Application.platform;
+		platform = Application.platform;
 		
 		// Looks up this same component by name, so carscript refers to this instance.
-		this.carscript = (CarController)  this.transform.GetComponent("CarController");
+		this.carscript = this.transform.GetComponent<CarController>();
 		
 		flag = false;
 
@@ -143,12 +141,12 @@ public class CarController
 		// These overwrite the Inspector values for divider and enginePower on every start.
 		divider = 18f;
 		enginePower = 65f;
-		isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false;
+		isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
 		
 		this.sound_carIdle = (AudioClip)Resources.Load(@"Sounds/Car Idle", typeof(AudioClip));
 		handleTexture  = (Texture2D)Resources.Load("handle", typeof(Texture2D));
 
-		this.carIdle_audio = base.transform.gameObject.AddComponent<AudioSource>();
+		this.carIdle_audio = this.gameObject.AddComponent<AudioSource>();
 		carIdle_audio.clip = sound_carIdle;
 		carIdle_audio.playOnAwake = false;
 		carIdle_audio.volume = 1.0f;
@@ -194,9 +192,7 @@ public class CarController
 			
 			if(Input.touchCount == 0)
 			{
-				// Compared against RuntimePlatform values as raw ints, so renumbering that enum
-				// changes which branch runs.
-				if(platform == 11 || platform == 8)
+				if(platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer)
 				{
 					power = 0.0f;
 					brake = 0.0f;
@@ -209,7 +205,7 @@ public class CarController
 			
 			// Desktop path: mouse on Gas holds throttle while pressed; Break and Gearlevel react
 			// only on the press frame.
-			if(platform == 0 || platform == 7) // if OS X or win
+			if(platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor) // if OS X or win
 			{
 				ray = hcamera.ScreenPointToRay(Input.mousePosition);
 				
@@ -400,7 +396,7 @@ public class CarController
 			}
 			
 			// Final torque is ±0.6 * enginePower, e.g. 0.6 * 65 = 39 in forward gear.
-			this.power = this.power * this.enginePower*1.0f;
+			this.power = this.power * this.enginePower;
 			// The held left or right button turns the front wheels fully, and none centres them.
 			this.steer = GameManager.Instance.left ? -this.maxSteer : GameManager.Instance.right ? this.maxSteer : 0f;
 			// PlayerPrefs "steering" 0 uses the steer field; any other value steers by device
@@ -417,7 +413,7 @@ public class CarController
 			
 			// While braking, motor torque is cut so the wheels are not driven against their own
 			// brakes.
-			if ((double)this.brake > 0.0)
+			if (this.brake > 0f)
 			{
 				this.GetCollider(0).brakeTorque = this.brake;
 				this.GetCollider(1).brakeTorque = this.brake;

@@ -179,7 +179,6 @@ public void NotificationEnabler () {
 	
 	// Update is called once per frame
 	void Update () {
-		bool true1 = true;
 		if(!GameManager.Instance.FreeModeActive )
 		{
 			
@@ -203,7 +202,7 @@ public void NotificationEnabler () {
 				}	
 		    }
 		}
-		if (speedZero==true1)
+		if (speedZero)
 		PlayerObj.rigidbody.velocity=PlayerObj.rigidbody.velocity*.9f;
 
 		if (GameManager.Instance.hitBuilding == true)
@@ -219,8 +218,8 @@ public void NotificationEnabler () {
 	}
 	
 public IEnumerator LevelProgress(){
-		Vector3 frontWheel=new Vector3(this.frontWheel.transform.position.x,this.frontWheel.transform.position.y,this.frontWheel.transform.position.z);
-		    Vector3 rearWheel=new Vector3(this.rearWheel.transform.position.x,this.rearWheel.transform.position.y,this.rearWheel.transform.position.z);
+		Vector3 frontWheel=this.frontWheel.transform.position;
+		    Vector3 rearWheel=this.rearWheel.transform.position;
 		if(GameManager.Instance.countingStatus == true){
 			if(first){
 				// The truck counts as stopped in the zone only when both the front and rear wheel
@@ -284,7 +283,7 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 						// while the unloading animation plays.
 						GameManager.Instance.winG=true;
 							Debug.Log("************"+GameManager.Instance.winG);
-(PlayerObj.GetComponent("CarController") as MonoBehaviour).enabled=false;
+PlayerObj.GetComponent<CarController>().enabled=false;
 						GameObject.Find("FinishPoint").SetActive(false);
 						MainCamera.SetActive(false);
 						MapCam.SetActive(false);
@@ -516,7 +515,7 @@ AniCars[GameManager.Instance.currentLevel-1].SetActive(true);
 			iTween.MoveTo(GameObject.Find("RestartBtn"),iTween.Hash("position",new Vector3(7,GameObject.Find("RestartBtn").transform.position.y,GameObject.Find("RestartBtn").transform.position.z),"easeType", iTween.EaseType.linear, "time", 2.5f,"islocal", true));
 			iTween.MoveTo(GameObject.Find("MainMenuBtn"),iTween.Hash("position",new Vector3(-7,GameObject.Find("MainMenuBtn").transform.position.y,GameObject.Find("MainMenuBtn").transform.position.z),"easeType", iTween.EaseType.linear, "time", 2.5f,"islocal", true));
 			iTween.MoveTo(GameObject.Find("NextButton"),iTween.Hash("position",new Vector3(7,GameObject.Find("NextButton").transform.position.y,GameObject.Find("NextButton").transform.position.z),"easeType", iTween.EaseType.linear, "time", 2.5f,"islocal", true));
-			(PlayerObj.GetComponent("CarController") as MonoBehaviour).enabled = false;
+			PlayerObj.GetComponent<CarController>().enabled = false;
 			yield return new WaitForSeconds(2.0f);
 			// The scene reloads with currentLevel already advanced by gameWin, so the next level
 			// is the one set up.

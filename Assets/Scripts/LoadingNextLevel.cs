@@ -6,7 +6,7 @@ public class LoadingNextLevel  : MonoBehaviour {
 	void Start () 
 	{
 		// Expects objects LevelPre1 to LevelPre10 in the scene; a missing one throws here.
-		levelpre=new GameObject[10]; ;
+		levelpre=new GameObject[10];
 	    for(int i=1;i<=10;i++)
 		{
 			levelpre[i-1]=GameObject.Find("LevelPre"+i);

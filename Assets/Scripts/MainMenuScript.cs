@@ -207,17 +207,7 @@ public class MainMenuScript : MonoBehaviour {
 	}
 	void animateDialog(GameObject gameObj, Vector3 points)
 	{
-		iTween.MoveTo(gameObj, iTween.Hash(new object[]
-		                                   {
-			"position",
-			points,
-			"islocal",
-			true,
-			"easeType",
-			iTween.EaseType.easeInOutSine,
-			"time",
-			0.5f
-		}));
+		iTween.MoveTo(gameObj, iTween.Hash("position", points, "islocal", true, "easeType", iTween.EaseType.easeInOutSine, "time", 0.5f));
 	}
 	
 	public void RestoreBtnUp()

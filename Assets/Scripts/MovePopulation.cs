@@ -20,19 +20,8 @@ public class MovePopulation : MonoBehaviour {
 	void animatePopulation()
 	{
 		iniPos = gameObject.transform.position;
-		iTween.MoveTo (gameObject, iTween.Hash (new object[]
-		                                        {
-			"position",
-			destPoint.transform.position,
-			"easeType",
-			iTween.EaseType.linear,
-			"time",
-			time,
-			"onComplete",
-			"reverseAnim",
-			"oncompletetarget",
-			gameObject
-		}));
+		iTween.MoveTo (gameObject, iTween.Hash ("position", destPoint.transform.position, "easeType", iTween.EaseType.linear,
+			"time", time, "onComplete", "reverseAnim", "oncompletetarget", gameObject));
 
 	}
 

@@ -61,7 +61,7 @@ public class SelectionScript : MonoBehaviour {
 			{
 			if(Loadinglevel==false)
 					{
-			Debug.Log(trackNum+string.Empty);
+			Debug.Log(trackNum);
 			// Set before the coroutine so more taps during the 2-second wait do not start a second
 			// load.
 			Loadinglevel=true;
