@@ -114,7 +114,7 @@ public class CarController : MonoBehaviour
 		
 		platform = Application.platform;
 		
-		// Looks up this same component by name, so carscript refers to this instance.
+		// Looks up this same component, so carscript refers to this instance.
 		this.carscript = this.transform.GetComponent<CarController>();
 		
 		flag = false;
